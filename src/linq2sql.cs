@@ -2,6 +2,7 @@ using System;
 using System.Linq;    
 using System.Data.Linq;
 using System.Data.Linq.Mapping;   
+using System.Configuration;
 
 namespace linq2sql
 {
@@ -41,7 +42,7 @@ namespace linq2sql
     class dataLink: DataContext
     {
          public Table<student> students;
-        public dataLink(): base(@"Data Source=(LocalDB)\v11.0;AttachDbFilename=c:\users\someuser\documents\visual studio 2013\Projects\linq2sql\linq2sql\Database1.mdf;Integrated Security=True")
+        public dataLink(): base(ConfigurationManager.ConnectionStrings["linq2sql"].ConnectionString)
         {
             }
         }
