@@ -87,9 +87,10 @@ namespace linq2sql
                 Console.WriteLine(n.Name + " " + n.Semester);
             }
 
-            // First throws InvalidOperationException when no student is in semester "5".
-            stu = d.students.First(a => a.Semester.Equals("5"));
-            d.students.DeleteOnSubmit(stu);
+            // FirstOrDefault gives null when no student is in semester "5"; then nothing is deleted.
+            stu = d.students.FirstOrDefault(a => a.Semester.Equals("5"));
+            if (stu != null)
+                d.students.DeleteOnSubmit(stu);
             d.SubmitChanges();
 
             foreach (student n in ex)
